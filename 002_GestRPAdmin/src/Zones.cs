@@ -34,7 +34,7 @@ namespace GestRP_Admin
         //Recherche dans l'AD
         // strfiltre= le filtre de recherche
         // Proprecup un tableau des propriétes à récupérer 
-        private SearchResultCollection RechercheAD(string strfiltre, string[] Proprecup)
+        internal SearchResultCollection RechercheAD(string strfiltre, string[] Proprecup)
         {
             // The search root is the directory entry named by Dcdomaine, and the search runs over
             // the whole subtree beneath it.
@@ -151,7 +151,7 @@ namespace GestRP_Admin
                     dirSecurityF.AddAccessRule(new FileSystemAccessRule(nomduDCT,
                             FileSystemRights.Read,
                             InheritanceFlags.None,
-                            PropagationFlags.InheritOnly,
+                            PropagationFlags.None,
                             AccessControlType.Allow));
                     dirInfoF.SetAccessControl(dirSecurityF);
                 }
@@ -177,7 +177,7 @@ namespace GestRP_Admin
                     dirSecurityF.AddAccessRule(new FileSystemAccessRule(nomduDC,
                             FileSystemRights.Delete,
                             InheritanceFlags.None,
-                            PropagationFlags.InheritOnly,
+                            PropagationFlags.None,
                             AccessControlType.Deny));
                     // The deny for en_eval overrides any allow it would get through another group,
                     // on this folder and everything below it.
@@ -373,10 +373,9 @@ namespace GestRP_Admin
                     dirInfo2F.SetAccessControl(dirSecurity2F);
                     FileSecurity fsecuritenon = new System.Security.AccessControl.FileSecurity();
                     string[] direnon = Directory.GetDirectories(Cheminenon, "*", SearchOption.TopDirectoryOnly);
-                    // The maximum is twice the number of statement folders, yet each drop folder
-                    // also advances one step, so the bar is only exact when the two roots hold the
-                    // same number of folders.
-                    progressarchive.Invoke(new MethodInvoker(() => { progressarchive.Maximum = direnon.Length * 2; }));
+                    string[] diredepot = Directory.GetDirectories(Chemindepo, "*", SearchOption.TopDirectoryOnly);
+                    // Each statement folder and each drop folder advances the bar by one step.
+                    progressarchive.Invoke(new MethodInvoker(() => { progressarchive.Maximum = direnon.Length + diredepot.Length; }));
                     foreach (string dossenonce in direnon)
                     {
                         // Any folder whose name contains "archive" is left in place, and this
@@ -392,7 +391,7 @@ namespace GestRP_Admin
                         }
                         progressarchive.Invoke(new MethodInvoker(() => { progressarchive.PerformStep(); }));
                     }
-                    foreach (string dossendepot in Directory.GetDirectories(Chemindepo, "*", SearchOption.TopDirectoryOnly))
+                    foreach (string dossendepot in diredepot)
                     {
                         if (!dossendepot.ToLower().Contains("archive"))
                         {
