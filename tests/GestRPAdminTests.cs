@@ -89,10 +89,12 @@ namespace Tests
         [Fact]
         public void Sans_groupe_choisi_rien_n_est_fait()
         {
+            Directory.CreateDirectory(Chemin("depot"));
+            string[] avant = Directory.GetFileSystemEntries(Chemin("depot"));
             f.Choisir(null);
             Assert.Equal("Choisissez d'abord un groupe.", f.Cliquer("btnDepose"));
             Assert.Equal("Choisissez d'abord un groupe.", f.Cliquer("btnProprietaires"));
-            Assert.False(Directory.Exists(Chemin("depot")) && Directory.GetDirectories(Chemin("depot")).Any(d => !d.Contains("archive")));
+            Assert.Equal(avant, Directory.GetFileSystemEntries(Chemin("depot")));
         }
 
         [Fact]
