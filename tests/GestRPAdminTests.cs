@@ -125,6 +125,9 @@ namespace Tests
             f.Saisir("txtQuota", "5");
             Assert.Equal("Quota des membres de 2nde3 réglé.", f.Cliquer("btnQuotagroupe"));
             Assert.Equal("Quota de zones\\homes\\jdupont : 5 Go", f.Cliquer("btnLirequota"));
+            f.Saisir("txtQuota", "non");
+            Assert.Equal("Quota des membres de 2nde3 réglé.", f.Cliquer("btnQuotagroupe"));
+            Assert.Equal("Quota de zones\\homes\\jdupont : pas de quota", f.Cliquer("btnLirequota"));
         }
     }
 }

@@ -89,6 +89,7 @@ namespace findgrp
                             {
                                 DirectoryEntry groupe = new DirectoryEntry("LDAP://" + group);
                                 Console.WriteLine(groupe.Properties["sAMAccountNAme"][0].ToString());
+                                groupe.Dispose();
                             }
                         }
                         // Exit codes: 1 means the user was found, 0 means not found and 2 means

@@ -70,6 +70,14 @@ namespace GestRP_Admin
             return valeur == null ? valeur : valeur.Replace("'", "''");
         }
 
+        // Échappe les caractères spéciaux d'une valeur placée dans un filtre LDAP
+        private static string EchapperFiltre(string valeur)
+        {
+            // Each of \ * ( ) and NUL becomes a backslash and two hex digits, so a group name such
+            // as "Club (théâtre)" matches only that literal name and cannot end or widen the filter.
+            return Regex.Replace(valeur, @"[\\*()\x00]", m => "\\" + ((int)m.Value[0]).ToString("x2"));
+        }
+
         // Vérifie que la taille du quota est un nombre
         private static bool Quotavalide(string valquota)
         {
@@ -237,7 +245,7 @@ namespace GestRP_Admin
             // error, which can leave the folder half filled.
             WshShell WShell = new WshShell();
             string[] repdscsR = { "Description", "Member" };
-            SearchResultCollection resultrech = RechercheAD("(&(objectClass=group)(sAMAccountNAme=" + nomgrp + "))", repdscsR);
+            SearchResultCollection resultrech = RechercheAD("(&(objectClass=group)(sAMAccountNAme=" + EchapperFiltre(nomgrp) + "))", repdscsR);
             if (resultrech.Count != 0)
             {
                 try
@@ -270,6 +278,7 @@ namespace GestRP_Admin
                                 WsSh.Description = "zone documents de " + Dirobj.Properties["SN"][0].ToString() + " " + Dirobj.Properties["givenName"][0].ToString();
                                 WsSh.Save();
                             }
+                            Dirobj.Dispose();
                         }
                     }
                     return 1;
@@ -382,12 +391,12 @@ namespace GestRP_Admin
                         // includes earlier dated archives.
                         if (!dossenonce.ToLower().Contains("archive"))
                         {
-                            Directory.Move(dossenonce, chemdestenoncearch + "\\" + Path.GetFileNameWithoutExtension(dossenonce));
+                            Directory.Move(dossenonce, chemdestenoncearch + "\\" + Path.GetFileName(dossenonce));
                             // The security descriptor carries no rules, only inheritance turned
                             // on. Applying it lets the moved folder take its rights from the
                             // archive folder.
                             fsecuritenon.SetAccessRuleProtection(false, false);
-                            System.IO.File.SetAccessControl(chemdestenoncearch + "\\" + Path.GetFileNameWithoutExtension(dossenonce), fsecuritenon);
+                            System.IO.File.SetAccessControl(chemdestenoncearch + "\\" + Path.GetFileName(dossenonce), fsecuritenon);
                         }
                         progressarchive.Invoke(new MethodInvoker(() => { progressarchive.PerformStep(); }));
                     }
@@ -395,9 +404,9 @@ namespace GestRP_Admin
                     {
                         if (!dossendepot.ToLower().Contains("archive"))
                         {
-                            Directory.Move(dossendepot, chemdestdepotarch + "\\" + Path.GetFileNameWithoutExtension(dossendepot) + "");
+                            Directory.Move(dossendepot, chemdestdepotarch + "\\" + Path.GetFileName(dossendepot) + "");
                             fsecuritenon.SetAccessRuleProtection(false, false);
-                            System.IO.File.SetAccessControl(chemdestdepotarch + "\\" + Path.GetFileNameWithoutExtension(dossendepot), fsecuritenon);
+                            System.IO.File.SetAccessControl(chemdestdepotarch + "\\" + Path.GetFileName(dossendepot), fsecuritenon);
                         }
                         progressarchive.Invoke(new MethodInvoker(() => { progressarchive.PerformStep(); }));
                     }
@@ -417,7 +426,7 @@ namespace GestRP_Admin
             // Returns 1 on success, 0 when the group is not found, and -1 on the first error, such
             // as a missing home folder; members after that one are not processed.
             string[] repdscsR = { "Description", "Member" };
-            SearchResultCollection resultrech = RechercheAD("(&(objectClass=group)(sAMAccountNAme=" + nomgrp + "))", repdscsR);
+            SearchResultCollection resultrech = RechercheAD("(&(objectClass=group)(sAMAccountNAme=" + EchapperFiltre(nomgrp) + "))", repdscsR);
             if (resultrech.Count != 0)
             {
                 try
@@ -450,6 +459,7 @@ namespace GestRP_Admin
                                     }
                                 }
                             }
+                            Dirobj.Dispose();
                             progresproprio.Invoke(new MethodInvoker(() => { progresproprio.PerformStep(); }));
                         }
                     }
@@ -498,6 +508,7 @@ namespace GestRP_Admin
                 if (!p.HasExited)
                 {
                     p.Kill();
+                    p.Close();
                     return false;
                 }
                 p.Close();
@@ -519,8 +530,8 @@ namespace GestRP_Admin
                 Process p = new System.Diagnostics.Process();
                 p.StartInfo.FileName = "powershell.exe";
                 string ligneargument = "";
-                // With "non", the command line stays empty, so PowerShell starts with no command
-                // and nothing is changed.
+                // "non" removes each member's quota without asking for confirmation, as for a
+                // single folder. Any other value sets the size of each member's quota.
                 if (valquota != "non")
                 {
                     if (!Quotavalide(valquota)) { return false; }
@@ -528,6 +539,8 @@ namespace GestRP_Admin
                     // Only members that already have a quota can be changed by Set-FsrmQuota.
                     ligneargument = "-command Foreach ($utilisateur in Get-ADGroupMember -Identity '" + Echappe(groupe) + "') {$dossier='" + Echappe(Cheminlocalhomes) + "\\'+$utilisateur.samaccountname ; Set-FsrmQuota -Path $dossier -Size " + valquota + "GB  -cimsession '" + Echappe(serveurHomes) + "'}";
                 }
+                else
+                { ligneargument = "-command Foreach ($utilisateur in Get-ADGroupMember -Identity '" + Echappe(groupe) + "') {$dossier='" + Echappe(Cheminlocalhomes) + "\\'+$utilisateur.samaccountname ; Remove-FsrmQuota -Path $dossier -Confirm:$false -cimsession '" + Echappe(serveurHomes) + "'}"; }
                 p.StartInfo.Arguments = (ligneargument);
                 p.StartInfo.WorkingDirectory = (@"C:\Windows\System32");
                 p.StartInfo.CreateNoWindow = true;
@@ -539,6 +552,7 @@ namespace GestRP_Admin
                 if (!p.HasExited)
                 {
                     p.Kill();
+                    p.Close();
                     return false;
                 }
                 p.Close();
