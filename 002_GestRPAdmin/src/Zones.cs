@@ -529,18 +529,17 @@ namespace GestRP_Admin
             {
                 Process p = new System.Diagnostics.Process();
                 p.StartInfo.FileName = "powershell.exe";
-                string ligneargument = "";
                 // "non" removes each member's quota without asking for confirmation, as for a
                 // single folder. Any other value sets the size of each member's quota.
+                string reglage = "Remove-FsrmQuota -Path $dossier -Confirm:$false";
                 if (valquota != "non")
                 {
                     if (!Quotavalide(valquota)) { return false; }
-                    // Each member's folder path is the local homes path plus the member's login.
                     // Only members that already have a quota can be changed by Set-FsrmQuota.
-                    ligneargument = "-command Foreach ($utilisateur in Get-ADGroupMember -Identity '" + Echappe(groupe) + "') {$dossier='" + Echappe(Cheminlocalhomes) + "\\'+$utilisateur.samaccountname ; Set-FsrmQuota -Path $dossier -Size " + valquota + "GB  -cimsession '" + Echappe(serveurHomes) + "'}";
+                    reglage = "Set-FsrmQuota -Path $dossier -Size " + valquota + "GB ";
                 }
-                else
-                { ligneargument = "-command Foreach ($utilisateur in Get-ADGroupMember -Identity '" + Echappe(groupe) + "') {$dossier='" + Echappe(Cheminlocalhomes) + "\\'+$utilisateur.samaccountname ; Remove-FsrmQuota -Path $dossier -Confirm:$false -cimsession '" + Echappe(serveurHomes) + "'}"; }
+                // Each member's folder path is the local homes path plus the member's login.
+                string ligneargument = "-command Foreach ($utilisateur in Get-ADGroupMember -Identity '" + Echappe(groupe) + "') {$dossier='" + Echappe(Cheminlocalhomes) + "\\'+$utilisateur.samaccountname ; " + reglage + " -cimsession '" + Echappe(serveurHomes) + "'}";
                 p.StartInfo.Arguments = (ligneargument);
                 p.StartInfo.WorkingDirectory = (@"C:\Windows\System32");
                 p.StartInfo.CreateNoWindow = true;
