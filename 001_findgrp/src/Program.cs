@@ -59,7 +59,7 @@ namespace findgrp
         {
             if (args.Count() == 1)
             {
-                if (args[0].ToString() != "/?")
+                if (args[0] != "/?")
                 {
                     string Nomlogin;
                     SearchResultCollection MesUsers;
@@ -67,7 +67,7 @@ namespace findgrp
                     {
                         // This reads the value only to check that the directory answers. If it
                         // fails, the tool exits with code 2 before running any search.
-                        string DomaineAD = racine.Properties["defaultNamingContext"].Value.ToString();
+                        racine.Properties["defaultNamingContext"].Value.ToString();
                     }
                     catch
                     {

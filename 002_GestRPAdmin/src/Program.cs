@@ -1,6 +1,4 @@
 using System;
-using System.DirectoryServices;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace GestRP_Admin

@@ -38,7 +38,7 @@ namespace GestRP_Admin
         {
             // The search root is the directory entry named by Dcdomaine, and the search runs over
             // the whole subtree beneath it.
-            DirectoryEntry DES = new DirectoryEntry("LDAP://" + Dcdomaine);
+            DirectoryEntry DES = new DirectoryEntry(ldapchem + Dcdomaine);
             DirectorySearcher rechrch = new DirectorySearcher
                 (DES, strfiltre, Proprecup, SearchScope.Subtree);
             // The results stay readable after the root entry is closed, so the caller can still
@@ -285,7 +285,7 @@ namespace GestRP_Admin
                 }
                 catch
                 {
-                    return (-1);
+                    return -1;
                 }
             }
             else
@@ -404,7 +404,7 @@ namespace GestRP_Admin
                     {
                         if (!dossendepot.ToLower().Contains("archive"))
                         {
-                            Directory.Move(dossendepot, chemdestdepotarch + "\\" + Path.GetFileName(dossendepot) + "");
+                            Directory.Move(dossendepot, chemdestdepotarch + "\\" + Path.GetFileName(dossendepot));
                             fsecuritenon.SetAccessRuleProtection(false, false);
                             System.IO.File.SetAccessControl(chemdestdepotarch + "\\" + Path.GetFileName(dossendepot), fsecuritenon);
                         }
@@ -449,7 +449,7 @@ namespace GestRP_Admin
                                     // GetFiles lists only files, so this never excludes anything,
                                     // and every file in the home folder and its subfolders gets a
                                     // new owner.
-                                    if (filename.ToString().ToLower() != cheminsuper.ToLower())
+                                    if (filename.ToLower() != cheminsuper.ToLower())
                                     {
                                         // The owner becomes the pupil's domain account. The
                                         // descriptor holds nothing but the owner, so the existing
@@ -467,7 +467,7 @@ namespace GestRP_Admin
                 }
                 catch
                 {
-                    return (-1);
+                    return -1;
                 }
             }
             else
@@ -493,18 +493,18 @@ namespace GestRP_Admin
                     if (!Quotavalide(valquota)) { return false; }
                     ligneargument = "-command New-FsrmQuota -Path '" + Echappe(chemin) + "'  -Template '" + Echappe(modele) + "' -cimsession '" + Echappe(serveur) + "'; Set-FsrmQuota -Path '" + Echappe(chemin) + "'  -Size " + valquota + "GB -cimsession '" + Echappe(serveur) + "'";
                 }
-                p.StartInfo.Arguments = (ligneargument);
-                p.StartInfo.WorkingDirectory = (@"C:\Windows\System32");
+                p.StartInfo.Arguments = ligneargument;
+                p.StartInfo.WorkingDirectory = @"C:\Windows\System32";
                 p.StartInfo.CreateNoWindow = true;
                 p.StartInfo.UseShellExecute = false;
                 p.StartInfo.RedirectStandardOutput = true;
                 p.Start();
                 // Standard output is read to the end before waiting for exit; otherwise a full
                 // output pipe would block the process.
-                string c = p.StandardOutput.ReadToEnd();
+                p.StandardOutput.ReadToEnd();
                 // The timeout comes from the "timeoutprocess" app setting, in milliseconds, and
                 // must fit in an Int16, that is at most 32767 (about 32 s).
-                p.WaitForExit((int)Convert.ToInt16(System.Configuration.ConfigurationManager.AppSettings["timeoutprocess"]));
+                p.WaitForExit(Convert.ToInt16(System.Configuration.ConfigurationManager.AppSettings["timeoutprocess"]));
                 if (!p.HasExited)
                 {
                     p.Kill();
@@ -540,14 +540,14 @@ namespace GestRP_Admin
                 }
                 // Each member's folder path is the local homes path plus the member's login.
                 string ligneargument = "-command Foreach ($utilisateur in Get-ADGroupMember -Identity '" + Echappe(groupe) + "') {$dossier='" + Echappe(Cheminlocalhomes) + "\\'+$utilisateur.samaccountname ; " + reglage + " -cimsession '" + Echappe(serveurHomes) + "'}";
-                p.StartInfo.Arguments = (ligneargument);
-                p.StartInfo.WorkingDirectory = (@"C:\Windows\System32");
+                p.StartInfo.Arguments = ligneargument;
+                p.StartInfo.WorkingDirectory = @"C:\Windows\System32";
                 p.StartInfo.CreateNoWindow = true;
                 p.StartInfo.UseShellExecute = false;
                 p.StartInfo.RedirectStandardOutput = true;
                 p.Start();
-                string c = p.StandardOutput.ReadToEnd();
-                p.WaitForExit((int)Convert.ToInt16(System.Configuration.ConfigurationManager.AppSettings["timeoutprocess"]));
+                p.StandardOutput.ReadToEnd();
+                p.WaitForExit(Convert.ToInt16(System.Configuration.ConfigurationManager.AppSettings["timeoutprocess"]));
                 if (!p.HasExited)
                 {
                     p.Kill();
@@ -574,8 +574,8 @@ namespace GestRP_Admin
                 // The quota is reported as "Size" in bytes. findstr keeps only the lines that
                 // contain "Size".
                 string ligneargument = "-command Get-FsrmQuota -Path '"+ Echappe(chemin) + "'  -cimsession '" + Echappe(serveur) + "' | findstr 'Size'";
-                p.StartInfo.Arguments = (ligneargument);
-                p.StartInfo.WorkingDirectory = (@"C:\Windows\System32");
+                p.StartInfo.Arguments = ligneargument;
+                p.StartInfo.WorkingDirectory = @"C:\Windows\System32";
                 p.StartInfo.CreateNoWindow = true;
                 p.StartInfo.UseShellExecute = false;
                 p.StartInfo.RedirectStandardOutput = true;
@@ -591,14 +591,14 @@ namespace GestRP_Admin
                     {
                         // Everything after ": " is taken. If several lines match, the last one
                         // wins.
-                        purification = ligne.Substring(Convert.ToInt16(ligne.IndexOf(":")) + 2);
+                        purification = ligne.Substring(ligne.IndexOf(":") + 2);
                         
                     }
                        
                 }
                 // This wait only comes after the output has been fully read, so a command that
                 // hangs is not stopped by the timeout.
-                p.WaitForExit((int)Convert.ToInt16(System.Configuration.ConfigurationManager.AppSettings["timeoutprocess"]));
+                p.WaitForExit(Convert.ToInt16(System.Configuration.ConfigurationManager.AppSettings["timeoutprocess"]));
                 if (!p.HasExited)
                 {
                     p.Kill();
