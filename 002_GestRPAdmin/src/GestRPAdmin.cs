@@ -33,8 +33,8 @@ namespace GestRP_Admin
             try
             {
                 // A group shows its description where it has one, else its login name.
-                string[] repdscsR = { "Description", "sAMAccountName" };
-                foreach (SearchResult Fichegrp in zones.RechercheAD("(objectClass=group)", repdscsR))
+                string[] proprecup = { "Description", "sAMAccountName" };
+                foreach (SearchResult Fichegrp in zones.RechercheAD("(objectClass=group)", proprecup))
                 {
                     string nomgrp = Fichegrp.Properties["sAMAccountName"][0].ToString();
                     cboGroupes.Items.Add(new ListItem

@@ -38,15 +38,15 @@ namespace GestRP_Admin
         {
             // The search root is the directory entry named by Dcdomaine, and the search runs over
             // the whole subtree beneath it.
-            DirectoryEntry DES = new DirectoryEntry(ldapchem + Dcdomaine);
-            DirectorySearcher rechrch = new DirectorySearcher
-                (DES, strfiltre, Proprecup, SearchScope.Subtree);
+            DirectoryEntry objetdomaine = new DirectoryEntry(ldapchem + Dcdomaine);
+            DirectorySearcher objetchercheur = new DirectorySearcher
+                (objetdomaine, strfiltre, Proprecup, SearchScope.Subtree);
             // The results stay readable after the root entry is closed, so the caller can still
             // enumerate them once this method returns.
-            SearchResultCollection stresult = rechrch.FindAll();
-            DES.Close();
-            DES.Dispose();
-            return stresult;
+            SearchResultCollection resultats = objetchercheur.FindAll();
+            objetdomaine.Close();
+            objetdomaine.Dispose();
+            return resultats;
         }
 
         //valide si l'ojet est du type typeatrouver==user= utilisateur, group=group
@@ -244,8 +244,8 @@ namespace GestRP_Admin
             // Returns 1 when the folder is rebuilt, 0 when the group is not found, and -1 on any
             // error, which can leave the folder half filled.
             WshShell WShell = new WshShell();
-            string[] repdscsR = { "Description", "Member" };
-            SearchResultCollection resultrech = RechercheAD("(&(objectClass=group)(sAMAccountNAme=" + EchapperFiltre(nomgrp) + "))", repdscsR);
+            string[] proprecup = { "Description", "Member" };
+            SearchResultCollection resultrech = RechercheAD("(&(objectClass=group)(sAMAccountNAme=" + EchapperFiltre(nomgrp) + "))", proprecup);
             if (resultrech.Count != 0)
             {
                 try
@@ -425,8 +425,8 @@ namespace GestRP_Admin
         {
             // Returns 1 on success, 0 when the group is not found, and -1 on the first error, such
             // as a missing home folder; members after that one are not processed.
-            string[] repdscsR = { "Description", "Member" };
-            SearchResultCollection resultrech = RechercheAD("(&(objectClass=group)(sAMAccountNAme=" + EchapperFiltre(nomgrp) + "))", repdscsR);
+            string[] proprecup = { "Description", "Member" };
+            SearchResultCollection resultrech = RechercheAD("(&(objectClass=group)(sAMAccountNAme=" + EchapperFiltre(nomgrp) + "))", proprecup);
             if (resultrech.Count != 0)
             {
                 try
@@ -442,14 +442,14 @@ namespace GestRP_Admin
                             DirectoryEntry Dirobj = new DirectoryEntry(ldapchem + memgrp);
                             if (ValideobjAD(Dirobj.Properties["ObjectClass"], "user"))
                             {
-                                string cheminsuper = Path.Combine(Cheminzonehome, Dirobj.Properties["sAMAccountNAme"][0].ToString());
-                                string[] filesB = Directory.GetFiles(cheminsuper, "*.*", SearchOption.AllDirectories);
-                                foreach (string filename in filesB)
+                                string cheminhome = Path.Combine(Cheminzonehome, Dirobj.Properties["sAMAccountNAme"][0].ToString());
+                                string[] fichiers = Directory.GetFiles(cheminhome, "*.*", SearchOption.AllDirectories);
+                                foreach (string filename in fichiers)
                                 {
                                     // GetFiles lists only files, so this never excludes anything,
                                     // and every file in the home folder and its subfolders gets a
                                     // new owner.
-                                    if (filename.ToLower() != cheminsuper.ToLower())
+                                    if (filename.ToLower() != cheminhome.ToLower())
                                     {
                                         // The owner becomes the pupil's domain account. The
                                         // descriptor holds nothing but the owner, so the existing
